@@ -121,7 +121,7 @@ public class Constants {
 	}
 	
 	/// <summary>
-	/// Clears the per-round counters and cash. totalSpawn, totalEnemies and killBonus are left as
+	/// Clears the per-round counters, cash and kill bonus. totalSpawn and totalEnemies are left as
 	/// they are here.
 	/// </summary>
 	public static void reset () 
@@ -130,6 +130,7 @@ public class Constants {
 		kill_count_copter = kill_count_rocket = kill_count_soldier = kill_count_tank = kill_count_headshot = 0;
 		currentCash = currentCoin = 0;
 		stageBonus = 0;
+		killBonus = 0;
 	}
 	
 	/// <summary>

@@ -22,6 +22,7 @@ public class EnemyCommandoScript : EnemyScript
 	
 	public void OnCommandoSpawn ()
 	{
+		StartCoroutine("moveHead");
 		clip = anim.GetClip("Run");
 		
 		anim.clip = clip;

@@ -324,6 +324,8 @@ public class EnemySpawnManager : MonoBehaviour
 
     public void killSpawning()
     {
+        StopCoroutine("spawnRoutine");
+        StopCoroutine("tutorialSpawnRoutine");
     }
 
     public LevelManager getLevelManager()

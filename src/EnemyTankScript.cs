@@ -34,6 +34,7 @@ public class EnemyTankScript : EnemyScript {
 	public void onTankSpawn(float pHealth,float pStopDistace){
 
 		onSpawn(pHealth, pStopDistace);
+		StartCoroutine("moveTankHead");
 		// The particles stay off while the tank is alive. playDeathAnimation is the only place
 		// that turns them on.
 		particles.emit=false;

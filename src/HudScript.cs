@@ -302,10 +302,10 @@ public class HudScript : MonoBehaviour {
 	/// </summary>
 	void setPowerValues(){
 
-		// Each cost is 99 power when its upgrade level is above 12, otherwise 33.
+		// Each cost is 99 power when its upgrade level is above 12, 66 above 6, otherwise 33.
 		if(PreferenceManager.getAirStrikeLevel()>12){
 			pAirstrikePower=99;
-		} else if(PreferenceManager.getAirStrikeLevel()>12){
+		} else if(PreferenceManager.getAirStrikeLevel()>6){
 			pAirstrikePower=66;
 		} else{
 			pAirstrikePower=33;
@@ -313,7 +313,7 @@ public class HudScript : MonoBehaviour {
 
 		if(PreferenceManager.getInvisiabilityLevel()>12){
 			pInvulPower=99;
-		} else if(PreferenceManager.getInvisiabilityLevel()>12){
+		} else if(PreferenceManager.getInvisiabilityLevel()>6){
 			pInvulPower=66;
 		} else{
 			pInvulPower=33;
@@ -321,7 +321,7 @@ public class HudScript : MonoBehaviour {
 
 		if(PreferenceManager.getMinesLevel()>12){
 			pMinesPower=99;
-		} else if(PreferenceManager.getMinesLevel()>12){
+		} else if(PreferenceManager.getMinesLevel()>6){
 			pMinesPower=66;
 		} else{
 			pMinesPower=33;

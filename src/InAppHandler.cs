@@ -68,7 +68,7 @@ public class InAppHandler : MonoBehaviour
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 		GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
 		GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
-		
+		AdStatusRecieved += AdStatus;
 	}
 	
 	void AdStatus(bool status){
@@ -87,6 +87,7 @@ public class InAppHandler : MonoBehaviour
 		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
 		GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
 		GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+		AdStatusRecieved -= AdStatus;
 	}
 
 	void OnDestroy(){
@@ -356,6 +357,7 @@ public class InAppHandler : MonoBehaviour
 
 	public static void RestorePurchases()
 	{
+		GoogleIAB.queryInventory( new string[] { InAppID_AdRemoval } );
 	}
 
 

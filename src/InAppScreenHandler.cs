@@ -28,6 +28,15 @@ public class InAppScreenHandler : MonoBehaviour
             CashPanel.SetActive(false);
         }
         LeanTween.moveLocalY(gameObject, 20f, 1f).setEase(LeanTweenType.easeOutExpo);
+        InAppHandler.CashPurchased += onCashPurchased;
+    }
+    void OnDisable()
+    {
+        InAppHandler.CashPurchased -= onCashPurchased;
+    }
+    void onCashPurchased(int amount)
+    {
+        reloadCash();
     }
     void reloadCash()
     {

@@ -145,7 +145,7 @@ public class MouseLook : MonoBehaviour {
 			Gun1.SetActive(false);
 			MuzzleFlashLeft = Gun4MuzzleLeft;
 			MuzzleFlashRight = Gun4MuzzleRight;
-			MuzzleScale = Gun4MuzzleLeft.transform.localScale;
+			MuzzleScale = MuzzleScale4;
 			break;
 		}
 		// Gun ids 1 to 4 map to indexes 0 to 3, so the selected gun must stay in that range.

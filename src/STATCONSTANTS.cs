@@ -19,8 +19,8 @@ public class STATCONSTANTS {
 
     public static readonly float[] GunRateUpgrade = { 1f, 1.75f, 2.5f, 3.25f };
 
-    public static readonly float[] GunRateBasePrice = { 200, 200, 200, 200 };
-    public static readonly float[] GunRatePriceStep = { 200, 150, 150, 150 };
+    public static readonly int[] GunRateBasePrice = { 200, 200, 200, 200 };
+    public static readonly int[] GunRatePriceStep = { 200, 150, 150, 150 };
     public static readonly int[] GunLevelStep = { 1, 2, 3, 4 };
 
     //Gun 1, Gun 2, Gun 3, Gun 4
@@ -106,10 +106,9 @@ public class STATCONSTANTS {
     public static void updateXpLevel()
     {
         int currentXp = PreferenceManager.getPlayerXP();
-        int currentMaxXp = STATCONSTANTS.getCurrentMaxXp();
 
-        // Adds at most one level per call, even when the xp has passed several thresholds.
-        if (currentXp >= currentMaxXp)
+        // Adds a level for each threshold the xp has passed.
+        while (currentXp >= STATCONSTANTS.getCurrentMaxXp())
         {
             PreferenceManager.incrementXpLevel();
             TopBarScript.ShouldShowLevelUp = true;

@@ -401,9 +401,8 @@ public class StoreScript : MonoBehaviour
 			}
 		}
 		SelectedGun = -1;
-		// Screens are 1 guns, 2 player, 3 specials. The cap of 4 lets the count pass 3, where no
-		// case below moves anything.
-		if (CurrentScreen < 4) {
+		// Screens are 1 guns, 2 player, 3 specials.
+		if (CurrentScreen < 3) {
 			CurrentScreen = CurrentScreen + 1;
 		}
 		print ("StoreFromMenu:" + Constants.StoreFromMenu);
@@ -443,8 +442,8 @@ public class StoreScript : MonoBehaviour
 	public void OnPrevious ()
 	{
 		SelectedGun = -1;
-		// The floor is 0. At 0 neither switch below has a case, so nothing moves.
-		if (CurrentScreen > 0) {
+		// The floor is the gun screen, 1.
+		if (CurrentScreen > 1) {
 			CurrentScreen = CurrentScreen - 1;
 		}
 		print ("StoreFromMenu:" + Constants.StoreFromMenu);
