@@ -86,8 +86,7 @@ namespace UnityEngine
 				if (go != null) { go.DestroyNow(); continue; }
 				Component c = (Component)o;
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && b.enabled && b.awake && b.gameObject.activeInHierarchy) b.Message("OnDisable");
-				if (b != null) b.StopAllCoroutines();
+				if (b != null) { b.SendEnabled(false); b.StopAllCoroutines(); }
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}

@@ -56,7 +56,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awake, started;
+		internal bool awake, started, enableSent;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
 		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
@@ -64,7 +64,15 @@ namespace UnityEngine
 		internal void Wake()
 		{
 			if (!awake) { awake = true; Message("Awake"); }
-			if (enabled && gameObject.activeInHierarchy) Message("OnEnable");
+			SendEnabled(enabled && gameObject.activeInHierarchy);
+		}
+
+		/// <summary>OnEnable and OnDisable alternate, once each, as the behaviour comes and goes.</summary>
+		internal void SendEnabled(bool value)
+		{
+			if (value == enableSent || (value && !awake)) return;
+			enableSent = value;
+			Message(value ? "OnEnable" : "OnDisable");
 		}
 
 		static MethodInfo[] Methods(Type type, string name)

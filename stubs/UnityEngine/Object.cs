@@ -49,7 +49,7 @@ namespace UnityEngine
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) ((Component)pair.Key).CopyFieldsTo((Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";
-			copy.Activate(null);
+			copy.Activate();
 			return c != null ? map[c] : copy;
 		}
 
@@ -123,37 +123,31 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (value == active) return;
-			var wasActive = new List<GameObject>();
-			CollectActive(wasActive);
 			active = value;
-			if (value) Activate(wasActive);
-			else foreach (GameObject go in wasActive) go.RunDisable(true);
-		}
-
-		void CollectActive(List<GameObject> into)
-		{
-			if (activeInHierarchy) into.Add(this);
-			foreach (Transform child in transform) child.gameObject.CollectActive(into);
+			if (value) Activate();
+			else Deactivate();
 		}
 
 		/// <summary>Runs Awake and OnEnable on every object of this tree that became active, parents first.</summary>
-		internal void Activate(List<GameObject> wasActive)
+		internal void Activate()
 		{
-			if (!activeInHierarchy || (wasActive != null && wasActive.Contains(this))) return;
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour) ((MonoBehaviour)c).Wake();
-			foreach (Transform child in transform) child.gameObject.Activate(wasActive);
+			foreach (Transform child in transform) child.gameObject.Activate();
 		}
 
-		internal void RunDisable(bool stopCoroutines)
+		/// <summary>OnDisable, and the end of the coroutines, for every behaviour of this tree that was enabled.</summary>
+		internal void Deactivate()
 		{
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b == null) continue;
-				if (b.enabled && b.awake) b.Message("OnDisable");
-				if (stopCoroutines) b.StopAllCoroutines();
+				b.SendEnabled(false);
+				b.StopAllCoroutines();
 			}
+			foreach (Transform child in transform) child.gameObject.Deactivate();
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -204,7 +198,7 @@ namespace UnityEngine
 		internal void DestroyNow()
 		{
 			if (destroyed) return;
-			if (activeInHierarchy) RunDisable(true);
+			Deactivate();
 			foreach (Transform child in transform) child.gameObject.DestroyNow();
 			foreach (Component c in components.ToArray())
 			{
@@ -270,7 +264,7 @@ namespace UnityEngine
 				if (isEnabled == value) return;
 				isEnabled = value;
 				MonoBehaviour b = this as MonoBehaviour;
-				if (b != null && b.awake && gameObject.activeInHierarchy) b.Message(value ? "OnEnable" : "OnDisable");
+				if (b != null) b.SendEnabled(value && gameObject.activeInHierarchy);
 			}
 		}
 	}
