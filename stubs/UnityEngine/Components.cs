@@ -64,7 +64,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		public AnimationClip clip;
-		public bool isPlaying;
 
 		public void AddClip(AnimationClip newClip, string newName)
 		{
@@ -78,7 +77,7 @@ namespace UnityEngine
 			return clips.TryGetValue(clipName, out found) ? found : null;
 		}
 
-		public bool Play() { isPlaying = clip != null; return isPlaying; }
+		public bool Play() { return clip != null; }
 	}
 
 	public class Animator : Behaviour

@@ -1,7 +1,6 @@
 // Stand-in for Unity's object model (Object, GameObject, Component, Behaviour, MonoBehaviour):
 // scene membership, activation with its messages, components, tags, SendMessage and Instantiate.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -53,7 +52,6 @@ namespace UnityEngine
 			return c != null ? map[c] : copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 	}
 
 	public class GameObject : Object
@@ -62,9 +60,6 @@ namespace UnityEngine
 		internal bool persistent;
 		bool active = true;
 		public string tag = "Untagged";
-		public int layer;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -111,15 +106,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() where T : class
-		{
-			if (!activeInHierarchy) return null;
-			T found = GetComponent<T>();
-			foreach (Transform child in transform)
-				if (found == null) found = child.gameObject.GetComponentInChildren<T>();
-			return found;
-		}
-
 		public void SetActive(bool value)
 		{
 			if (value == active) return;
@@ -152,7 +138,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -183,7 +168,7 @@ namespace UnityEngine
 		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject(name);
-			copy.tag = tag; copy.layer = layer; copy.active = active;
+			copy.tag = tag; copy.active = active;
 			Transform t = transform, ct = copy.transform;
 			ct.localPosition = t.localPosition; ct.localRotation = t.localRotation; ct.localScale = t.localScale;
 			if (parent != null) ct.SetParent(parent, false);
@@ -222,8 +207,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Camera camera { get { return gameObject.camera; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
 
 		/// <summary>
 		/// Instantiate's copy: what a scene would serialize (public fields of the game's scripts, the

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 
 		internal static void Advance()
@@ -37,10 +36,9 @@ namespace UnityEngine
 			unscaledDeltaTime = Engine.FrameTime;
 			deltaTime = Engine.FrameTime * scale;
 			time += deltaTime;
-			realtimeSinceStartup += unscaledDeltaTime;
 		}
 
-		internal static void Reset() { scale = 1; deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; }
+		internal static void Reset() { scale = 1; deltaTime = unscaledDeltaTime = time = 0; }
 	}
 
 	public static class Input
