@@ -85,8 +85,7 @@ namespace UnityEngine
 				GameObject go = o as GameObject;
 				if (go != null) { go.DestroyNow(); continue; }
 				Component c = (Component)o;
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null) { b.SendEnabled(false); b.StopAllCoroutines(); }
+				if (c is MonoBehaviour) ((MonoBehaviour)c).Leave();
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}

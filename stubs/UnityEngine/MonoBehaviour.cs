@@ -75,6 +75,13 @@ namespace UnityEngine
 			Message(value ? "OnEnable" : "OnDisable");
 		}
 
+		/// <summary>The behaviour leaves the running scene: OnDisable if it was enabled, and its coroutines end.</summary>
+		internal void Leave()
+		{
+			SendEnabled(false);
+			StopAllCoroutines();
+		}
+
 		static MethodInfo[] Methods(Type type, string name)
 		{
 			string key = type.FullName + "." + name;

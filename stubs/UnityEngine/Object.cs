@@ -127,12 +127,7 @@ namespace UnityEngine
 		internal void Deactivate()
 		{
 			foreach (Component c in components.ToArray())
-			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b == null) continue;
-				b.SendEnabled(false);
-				b.StopAllCoroutines();
-			}
+				if (c is MonoBehaviour) ((MonoBehaviour)c).Leave();
 			foreach (Transform child in transform) child.gameObject.Deactivate();
 		}
 
@@ -188,7 +183,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null) { b.StopAllCoroutines(); if (b.awake) b.Message("OnDestroy"); }
+				if (b != null && b.awake) b.Message("OnDestroy");
 				c.destroyed = true;
 			}
 			destroyed = true;
