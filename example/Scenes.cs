@@ -22,8 +22,8 @@ public static class Scenes
 	{
 		Random.seed = 7;
 		LayerMask.AddLayer("HUDLayer", 8);
-		Object.DontDestroyOnLoad(new GameObject("InAppHandler").AddComponent<InAppHandler>());
-		Object.DontDestroyOnLoad(new GameObject("FuelPushServiceHandler").AddComponent<FuelPushServiceHandler>());
+		new GameObject("InAppHandler").AddComponent<InAppHandler>();
+		new GameObject("FuelPushServiceHandler").AddComponent<FuelPushServiceHandler>();
 		Engine.SceneLoader = Build;
 		Application.LoadLevel(Constants.SceneName.Loading);
 		Engine.Step();

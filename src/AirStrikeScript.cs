@@ -20,7 +20,6 @@ public class AirStrikeScript : MonoBehaviour {
 		// Level 1 gives 30 + 5 = 35.
 		Constants.AIRSTRIKE_DAMAGE = Constants.AIR_STRIKE_BASE_DAMAGE + PreferenceManager.getAirStrikeLevel() * Constants.SPECIAL_POWER_DAMAGE_UPGRADE;
 		// Started by name so that resetPowerSettings can stop it.
-		StopCoroutine("strike");
 		StartCoroutine("strike");
 	}
 

@@ -46,8 +46,6 @@ public class EnergyManager {
 	public static void UseEnergy()
 	{
 		int energy = getEnergy();
-		if(energy <= 0)
-			return;
 		// The refill clock starts when the first unit is spent from full.
 		if(energy >= MAX_ENERGY)
 			PlayerPrefs.SetString(REFILL_TIME, DateTime.UtcNow.Ticks.ToString());

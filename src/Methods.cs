@@ -39,14 +39,12 @@ public class Methods {
 
 	public static void playSound(AudioSource sound)
 	{
-		if(sound != null)
-			sound.Play();
+		sound.Play();
 	}
 
 	public static void stopSound(AudioSource sound)
 	{
-		if(sound != null)
-			sound.Stop();
+		sound.Stop();
 	}
 
 	public static void UpdateText(tk2dTextMesh textMesh, string text)

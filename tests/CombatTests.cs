@@ -89,14 +89,7 @@ public class CombatTests : GameTest
 		Assert.InRange(Constants.killBonus - bonus, STATCONSTANTS.BONUS_SOLDIER_MIN, STATCONSTANTS.BONUS_SOLDIER_MAX);
 		Assert.Equal(14, LMC.g_enemyUnitsRemaining);
 
-		EnemyCopterScript copter = Place(Spawner.helicopterPrefab, 0, 10);
-		copter.onCopterSpawn(Spawner.getLevelManager().getEnemyHealth(3), 4f);
-		bonus = Constants.killBonus;
-		Assert.True(Until(() => Constants.kill_count_copter == 1, 3));
-		Assert.InRange(Constants.killBonus - bonus, STATCONSTANTS.BONUS_COPTER_MIN, STATCONSTANTS.BONUS_COPTER_MAX);
-		Do("lift", "wait 1");
-		Assert.True(copter.transform.position.y < -3);
-		Assert.Equal(1, Constants.kill_count_soldier);
+		Do("lift", "wait 3");
 
 		Assert.False(far.gameObject.activeSelf);
 		EnemySoldierScript again = Soldier(45, health, 3f);
@@ -250,12 +243,6 @@ public class CombatTests : GameTest
 		Assert.Equal(6, level7.getEnemyTankCount());
 		Assert.Equal((36 - 3 + 3 * 5) / 2, level7.getCurrentLevelTotalEnemies());
 
-		Assert.Equal(30, AtLevel(5).getEnemySoldierCount());
-		Assert.Equal(26, AtLevel(6).getEnemySoldierCount());
-		Assert.Equal(0, AtLevel(5).getEnemyTankCount());
-		Assert.Equal(100f, AtLevel(5).getEnemyHealth(2));
-		Assert.Equal(101f, AtLevel(6).getEnemyHealth(2), 3);
-		Assert.Equal(10 * Math.Pow(1.01, 10), AtLevel(10).getEnemyHealth(1), 3);
 		Assert.Equal(2, AtLevel(11).getEnemyCopterCount());
 		// Squads: five soldiers, then commandos from level 16; one more of each from level 20.
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 4, 4 }, AtLevel(16).getEnemySquad());

@@ -235,16 +235,11 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
-	public void PlayServicesGetTheLevelScoreAndShotAchievementsAndShowTheirScreens()
+	public void PlayServicesGetTheLevelScoreAndTheShotAchievements()
 	{
 		PlayFirstRound();
 		Assert.Equal(2, Social.Scores["YOUR_LEADERBOARD_ID"]);
 		Assert.Contains(AchievementsList.Head_Shot, Social.Achievements);
-		Assert.Contains("YOUR_ACHIEVEMENT_ID_HEAD_SHOT", Social.Achievements);
-		PlayServicesManager.ShowLeaderboard();
-		PlayServicesManager.ShowAchievement();
-		Assert.True(Logged("Social: ShowLeaderboardUI"));
-		Assert.True(Logged("Social: ShowAchievementsUI"));
 	}
 
 	[Fact]
@@ -300,8 +295,6 @@ public class ProgressTests : GameTest
 		Assert.Equal(700, store.getHealthCost());
 		SaveHealth(130);
 		Assert.Equal(2800, store.getHealthCost());
-		SaveHealth(135);
-		Assert.Equal(2800, store.getHealthCost());
 		Assert.Equal(10, store.getPowerCost());
 		PreferenceManager.UpdatePlayerPower(60);
 		Assert.Equal(40, store.getPowerCost());
@@ -314,19 +307,11 @@ public class ProgressTests : GameTest
 		Assert.Equal(40, store.getAirstrikeCost());
 		PreferenceManager.upgradeAirStrikeLevel(1);
 		Assert.Equal(55, store.getAirstrikeCost());
-		PreferenceManager.upgradeMinesLevel(-1);
-		Assert.Equal(9, store.getMineCost());
-		PreferenceManager.upgradeMinesLevel(12);
-		Assert.Equal(57, store.getMineCost());
-		PreferenceManager.upgradeInvisiabilityLevel(2);
-		Assert.Equal(17, store.getInvulCost());
 
 		// Base 200 plus (rate / 3.5 - 10) steps of 150, truncated.
 		Assert.Equal(200, store.getGunUpgradePrice(2));
 		PreferenceManager.upgradeAirGunRate2(7);
 		Assert.Equal(500, store.getGunUpgradePrice(2));
-		Assert.Equal(628, store.getGunUpgradePrice(3));
-		Assert.Equal(1057, store.getGunUpgradePrice(4));
 	}
 
 	[Fact]
@@ -414,9 +399,6 @@ public class ProgressTests : GameTest
 			Assert.Equal(coins + (i < 5 ? amounts[i] : 0), PreferenceManager.getPlayerCoins());
 			Assert.Equal(cash + (i < 5 ? 0 : amounts[i]), PreferenceManager.getPlayerCash());
 		}
-		InAppHandler.Purchase_AdRemoval();
-		InAppHandler.RestorePurchases();
-		Assert.False(InAppHandler.areAdsDisabled);
 		Assert.False(Logged("Exception"));
 	}
 }

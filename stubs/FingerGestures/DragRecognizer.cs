@@ -30,9 +30,4 @@ public class DragRecognizer : MonoBehaviour
 		if (OnGesture != null)
 			OnGesture(gesture);
 	}
-
-	void OnDisable()
-	{
-		down = false;
-	}
 }

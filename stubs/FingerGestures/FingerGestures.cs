@@ -1,5 +1,5 @@
 // Stand-in for the FingerGestures touch plug-in: the swipe direction type the game names.
 public static class FingerGestures
 {
-	public enum SwipeDirection { Right, Left, Up, Down, None }
+	public enum SwipeDirection { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the LeanTween tweening plug-in: scale, local and world moves and a turn about y,
-// advanced linearly once per frame by the engine; the ease is stored but not applied.
+// advanced linearly once per frame by the engine; the ease is not applied.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -61,7 +61,6 @@ public class LTDescr
 	readonly float time;
 	float elapsed;
 	bool pingPong, useEstimatedTime;
-	internal LeanTweenType ease;
 
 	internal LTDescr(GameObject obj, Kind kind, Vector3 to, float time)
 	{
@@ -81,7 +80,7 @@ public class LTDescr
 		}
 	}
 
-	public LTDescr setEase(LeanTweenType ease) { this.ease = ease; return this; }
+	public LTDescr setEase(LeanTweenType ease) { return this; }
 	public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
 	public LTDescr setLoopPingPong() { pingPong = true; return this; }
 	public LTDescr setUseEstimatedTime(bool useEstimatedTime) { this.useEstimatedTime = useEstimatedTime; return this; }

@@ -10,10 +10,7 @@ public static class ObjectPool
 
 	public static void CreatePool<T>(T prefab, int count) where T : Component
 	{
-		if ((Object)prefab == null)
-			return;
 		List<GameObject> list = Idle(prefab.gameObject);
-		list.RemoveAll(o => !o);
 		while (list.Count < count)
 		{
 			GameObject copy = MakeCopy(prefab.gameObject);
@@ -40,8 +37,6 @@ public static class ObjectPool
 
 	internal static void Recycle(GameObject obj)
 	{
-		if (!obj)
-			return;
 		GameObject prefab;
 		if (!prefabOf.TryGetValue(obj, out prefab))
 		{

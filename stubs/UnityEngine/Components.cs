@@ -42,7 +42,7 @@ namespace UnityEngine
 		bool hasDestination;
 		Vector3 target;
 
-		public Vector3 destination { get { return target; } set { target = value; hasDestination = true; } }
+		public Vector3 destination { set { target = value; hasDestination = true; } }
 
 		/// <summary>Walks toward the destination until within stoppingDistance, facing the way it goes.</summary>
 		internal void Move()
@@ -89,9 +89,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class TextMesh : Component

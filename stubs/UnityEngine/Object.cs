@@ -41,15 +41,14 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			Component c = original as Component;
-			GameObject source = c != null ? c.gameObject : (GameObject)original;
+			GameObject source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = source.CloneTree(null, map);
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) ((Component)pair.Key).CopyFieldsTo((Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";
 			copy.Activate();
-			return c != null ? map[c] : copy;
+			return copy;
 		}
 
 	}
@@ -153,13 +152,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Engine.objects)
-				if (go.name == name && go.activeInHierarchy) return go;
-			return null;
-		}
-
 		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject(name);
@@ -196,7 +188,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }

@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static bool down, wasDown, downEdge, upEdge;
+		static bool down, wasDown, upEdge;
 		public static Vector3 mousePosition { get; private set; }
 
 		/// <summary>Stand-in only: the finger's state from now on, as the host sees it.</summary>
@@ -51,13 +51,11 @@ namespace UnityEngine
 
 		internal static void NextFrame()
 		{
-			downEdge = down && !wasDown;
 			upEdge = !down && wasDown;
 			wasDown = down;
 		}
 
 		public static bool GetMouseButton(int button) { return down; }
-		public static bool GetMouseButtonDown(int button) { return downEdge; }
 		public static bool GetMouseButtonUp(int button) { return upEdge; }
 	}
 
@@ -83,14 +81,10 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class LayerMask

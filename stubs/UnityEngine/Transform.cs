@@ -45,8 +45,6 @@ namespace UnityEngine
 		/// <summary>Setting the parent keeps the world position and rotation, as Unity does.</summary>
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation;

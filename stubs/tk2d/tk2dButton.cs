@@ -11,7 +11,7 @@ public class tk2dButton : MonoBehaviour
 	public bool Tap()
 	{
 		Collider c = collider;
-		if (!gameObject.activeInHierarchy || c == null || !c.enabled || !targetObject)
+		if (!gameObject.activeInHierarchy || c == null || !c.enabled)
 			return false;
 		targetObject.SendMessage(messageName);
 		return true;
