@@ -150,20 +150,22 @@ public static class Scenes
 
 		hud.store = BuildStore();
 
-		// Three start positions along +z, each with its spawn manager; the spawn points stand
-		// 30 to 40 units ahead on the line, so the enemies walk into the line of fire.
+		// Three start positions around a loop, each with its spawn manager turned the way the player
+		// arrives there (from the position before it; at the first, also from the player's start); the
+		// spawn points stand 30 to 40 units ahead, so the enemies walk into the line of fire.
+		Vector3[] at = { new Vector3(0, 0, 0), new Vector3(60, 0, 0), new Vector3(0, 0, -60) };
 		Transform[] starts = new Transform[3];
 		EnemySpawnManager[] managers = new EnemySpawnManager[3];
 		for (int i = 0; i < 3; i++)
 		{
-			float z = i * 60f;
-			starts[i] = Root("StartPosition" + (i + 1), 0, 0, z).transform;
-			GameObject managerObj = Root("SpawnManager" + (i + 1), 0, 0, z);
+			starts[i] = Root("StartPosition" + (i + 1), at[i].x, at[i].y, at[i].z).transform;
+			GameObject managerObj = Root("SpawnManager" + (i + 1), at[i].x, at[i].y, at[i].z);
 			managerObj.tag = Constants.T_SPAWNMANAGER;
 			EnemySpawnManager manager = managerObj.AddComponent<EnemySpawnManager>();
 			manager.SpawnPointParent = Points("SpawnPoints", managerObj, 0, 0, 30, 0.5f, 0, 35, -0.5f, 0, 40);
 			manager.TankSpawnPointParent = Points("TankSpawnPoints", managerObj, 0, 0, 40);
 			manager.CopterSpawnPointParent = Points("CopterSpawnPoints", managerObj, 0, 10, 40);
+			managerObj.transform.rotation = Quaternion.LookRotation(at[i] - at[(i + 2) % 3]);
 			manager.simpleSoldierPrefab = soldier1;
 			manager.simpleSoldierPrefab2 = soldier2;
 			manager.commandoPrefab = commando;
@@ -197,6 +199,8 @@ public static class Scenes
 		store.GunSection = Make("GunSection", storeObj.transform);
 		store.HealthAndPower = Make("HealthAndPower", storeObj.transform);
 		store.SpecialPowerSection = Make("SpecialPowerSection", storeObj.transform);
+		store.ImagePricePanel = Panel("ImagePricePanel", storeObj, null);
+		store.txtPrice = Text("txtPrice", store.ImagePricePanel, "");
 		GameObject[] guns = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 			guns[i] = Button("Gun" + (i + 1), store.GunSection, store, "OnGun" + (i + 1));
@@ -221,6 +225,8 @@ public static class Scenes
 		Button("BtnBuyCash", barObj, bar, "OnInAppPressedCash");
 		bar.energyPanel = Panel("EnergyPanel", storeObj, "Out of energy: one comes back every 10 minutes");
 		bar.levelUpPanel = Panel("LevelUpPanel", storeObj, "LEVEL UP!");
+		Button("BtnCloseEnergy", bar.energyPanel, bar, "OnEnergyClosePressed");
+		Button("BtnCloseLevelUp", bar.levelUpPanel, bar, "OnLevelUpClosePressed");
 
 		GameObject inAppObj = Panel("InAppScreen", storeObj, null);
 		InAppScreenHandler inApp = inAppObj.AddComponent<InAppScreenHandler>();

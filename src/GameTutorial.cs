@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The first round's tutorial on the HUD's TutorialPanel. Continue starts the round and points to
-/// the airstrike, the airstrike points to the power refill, and the refill sends five more soldiers.
-/// The panel closes and the tutorial is saved as shown when the level completes.
+/// the airstrike, the airstrike points to the power refill, and the first refill sends five more
+/// soldiers. The panel closes and the tutorial is saved as shown when the level completes.
 /// </summary>
 public class GameTutorial : MonoBehaviour {
 
@@ -43,11 +43,17 @@ public class GameTutorial : MonoBehaviour {
 		refillHint.SetActive(true);
 	}
 
+	/// <summary>
+	/// The first refill ends the hints and sends the five soldiers, once.
+	/// </summary>
 	void onRefillPressed()
 	{
+		HudScript.OnAirstrikePressed -= onAirstrikePressed;
+		HudScript.OnRefillBtnPressed -= onRefillPressed;
 		airstrikeHint.SetActive(false);
 		refillHint.SetActive(false);
 		GameObject.FindGameObjectWithTag(Constants.T_SPAWNMANAGER).GetComponent<EnemySpawnManager>().tutorialSpawn();
+		hud.updateHUD();
 	}
 
 	void onLevelCompleted()

@@ -192,11 +192,11 @@ public class HudScript : MonoBehaviour {
 	/// </summary>
 	public void OnHealthBtnPressed(){
 
-		// Costs 1 coin and sets health to 100. A player already at 100 or more is not charged.
-		if(PreferenceManager.getPlayerCoins()>=1 && player.getHealth()<100){
+		// Costs 1 coin and fills health to the bought capacity. A player already full is not charged.
+		if(PreferenceManager.getPlayerCoins()>=1 && player.getHealth()<PreferenceManager.getPlayeHealth()){
 			PreferenceManager.decrementPlayerCoins(1);
-			player.setHealth(100);
-			updateHealthBar(100);
+			player.setHealth(PreferenceManager.getPlayeHealth());
+			updateHealthBar(PreferenceManager.getPlayeHealth());
 			UpdateCoin();
 			Methods.playSound(plusBtnSound);
 
@@ -211,9 +211,9 @@ public class HudScript : MonoBehaviour {
 	/// </summary>
 	public void OnPowerUpBtnPressed(){
 
-		if(PreferenceManager.getPlayerCoins()>=1 && currentPower<100){
-			// The refill sets power to 100 and charges 1 coin only when power is below 100.
-			currentPower=100;
+		if(PreferenceManager.getPlayerCoins()>=1 && currentPower<PreferenceManager.getPlayePower()){
+			// The refill fills power to the bought capacity and charges 1 coin only when power is below it.
+			currentPower=PreferenceManager.getPlayePower();
 			PreferenceManager.decrementPlayerCoins(1);
 			updatePowerBar();
 			UpdateCoin();

@@ -29,6 +29,7 @@ public class InAppScreenHandler : MonoBehaviour
         }
         LeanTween.moveLocalY(gameObject, 20f, 1f).setEase(LeanTweenType.easeOutExpo);
         InAppHandler.CashPurchased += onCashPurchased;
+        reloadCash();
     }
     void OnDisable()
     {

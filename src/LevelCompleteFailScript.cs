@@ -107,7 +107,7 @@ public class LevelCompleteFailScript : MonoBehaviour
         PlayerHealthText.text = playerHealth.ToString() + "%";
         if (Constants.isGameOver)
         {
-            GA.API.Design.NewEvent("Level"+(PreferenceManager.getLevelNumber()-1).ToString() +":Failure");
+            GA.API.Design.NewEvent("Level"+PreferenceManager.getLevelNumber().ToString() +":Failure");
             Methods.playSound(failSound);
             coinAmount = 0;
             Title.text = "FAILED";

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The HUD's mines: a grid of rows by cols cells in front of the player, starting at origin and
-/// running along its forward axis, spacing apart. A cell takes a new mine only when its last one has
-/// been recycled.
+/// running along its forward axis, spacing apart. Each deploy lays a mine in every cell, beside any
+/// mines still down.
 /// </summary>
 public class PowerMineScript : MonoBehaviour {
 
@@ -13,22 +14,11 @@ public class PowerMineScript : MonoBehaviour {
 	public float spacing = 2.5f;
 	public Transform origin;
 
-	MineItemScript[,] mines;
+	List<MineItemScript> mines = new List<MineItemScript>();
 
 	void Start()
 	{
-		mines = new MineItemScript[rows, cols];
 		ObjectPool.CreatePool<MineItemScript>(minePrefab, rows * cols);
-	}
-
-	void OnEnable()
-	{
-		MineItemScript.OnMineRecycled += onMineRecycled;
-	}
-
-	void OnDisable()
-	{
-		MineItemScript.OnMineRecycled -= onMineRecycled;
 	}
 
 	public void deployMines()
@@ -41,37 +31,30 @@ public class PowerMineScript : MonoBehaviour {
 		else
 			Constants.MINE_DAMAGE = STATCONSTANTS.MINES_LV1_DAMAGE;
 
+		// Mines already back in the pool are no longer down.
+		mines.RemoveAll(mine => !mine.gameObject.activeSelf);
 		for(int row = 0; row < rows; row++)
 		{
 			for(int col = 0; col < cols; col++)
 			{
-				if(mines[row, col] != null)
-					continue;
 				// Columns are centred on the origin.
 				Vector3 pos = origin.position + origin.forward * (row * spacing) + origin.right * ((col - (cols - 1) / 2f) * spacing);
 				MineItemScript mine = minePrefab.Spawn(pos);
 				mine.onSpawn(row, col, Constants.MINE_DAMAGE, pos);
-				mines[row, col] = mine;
+				mines.Add(mine);
 			}
 		}
 	}
 
-	void onMineRecycled(int row, int col)
-	{
-		mines[row, col] = null;
-	}
-
 	/// <summary>
 	/// Recycles the mines still down. A mine that has gone off already has its collider disabled
-	/// and recycles itself.
+	/// and recycles itself; one already recycled is inactive.
 	/// </summary>
 	public void resetPower()
 	{
-		if(mines == null)
-			return;
 		foreach(MineItemScript mine in mines)
 		{
-			if(mine != null && mine.collider.enabled)
+			if(mine.gameObject.activeSelf && mine.collider.enabled)
 				mine.onSimpleRecycle();
 		}
 	}

@@ -309,7 +309,7 @@ public class StoreScript : MonoBehaviour
 						PreferenceManager.upgradeAirGunRate2 (STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 						
 						GA.API.Design.NewEvent ("Level" + PreferenceManager.getLevelNumber ().ToString () + ":UpgradeGun2");
-						setCurrentAndNext (PreferenceManager.getAirGunRate2 (), 1);
+						setCurrentAndNext (PreferenceManager.getAirGunRate2 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 						updateCashCoin ();
 						setPriceAndImage (CASH, getGunUpgradePrice (SelectedGun));
 					} else {
@@ -328,7 +328,7 @@ public class StoreScript : MonoBehaviour
 						
 						
 						GA.API.Design.NewEvent ("Level" + PreferenceManager.getLevelNumber ().ToString () + ":UpgradeGun3");
-						setCurrentAndNext (PreferenceManager.getAirGunRate3 (), 1);
+						setCurrentAndNext (PreferenceManager.getAirGunRate3 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 						updateCashCoin ();
 						setPriceAndImage (CASH, getGunUpgradePrice (SelectedGun));
 					} else {
@@ -345,7 +345,7 @@ public class StoreScript : MonoBehaviour
 						PreferenceManager.decrementPlayerCash (price);
 						PreferenceManager.upgradeAirGunRate4 (STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 						GA.API.Design.NewEvent ("Level" + PreferenceManager.getLevelNumber ().ToString () + ":UpgradeGun4");
-						setCurrentAndNext (PreferenceManager.getAirGunRate4 (), 1);
+						setCurrentAndNext (PreferenceManager.getAirGunRate4 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 						updateCashCoin ();
 						setPriceAndImage (CASH, getGunUpgradePrice (SelectedGun));
 					} else {
@@ -453,6 +453,7 @@ public class StoreScript : MonoBehaviour
 				BtnPrev.SetActive (false);
 				BtnNext.SetActive (true);
 				BtnPlay1.SetActive (false);
+				BtnPlay2.SetActive (true);
 				break;
 			case 2:
 				BtnPlay2.SetActive (false);
@@ -522,7 +523,7 @@ public class StoreScript : MonoBehaviour
 			setPriceAndImage (COIN, STATCONSTANTS.gunCoinPrice [SelectedGun - 1]);
 			Current.text = Next.text = "-";
 		} else {
-			setCurrentAndNext (PreferenceManager.getAirGunRate2 (), 1);
+			setCurrentAndNext (PreferenceManager.getAirGunRate2 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 			setGunSelected (SelectedGun);
 			UpdateBtn.gameObject.SetActive (true);
 			btnBuy.SetActive (false);
@@ -543,7 +544,7 @@ public class StoreScript : MonoBehaviour
 			setPriceAndImage (COIN, STATCONSTANTS.gunCoinPrice [SelectedGun - 1]);
 			Current.text = Next.text = "-";
 		} else {
-			setCurrentAndNext (PreferenceManager.getAirGunRate3 (), 1);
+			setCurrentAndNext (PreferenceManager.getAirGunRate3 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 			setGunSelected (SelectedGun);
 			UpdateBtn.gameObject.SetActive (true);
 			btnBuy.SetActive (false);
@@ -563,7 +564,7 @@ public class StoreScript : MonoBehaviour
 			setPriceAndImage (COIN, STATCONSTANTS.gunCoinPrice [SelectedGun - 1]);
 			Current.text = Next.text = "-";
 		} else {
-			setCurrentAndNext (PreferenceManager.getAirGunRate4 (), 1);
+			setCurrentAndNext (PreferenceManager.getAirGunRate4 (), STATCONSTANTS.GunLevelStep [SelectedGun - 1]);
 			setGunSelected (SelectedGun);
 			setTitleAndDetail ("Double Barrel Ultimate", "Upgrade Attack and Fire rate");
 			UpdateBtn.gameObject.SetActive (true);

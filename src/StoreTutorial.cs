@@ -200,6 +200,7 @@ public class StoreTutorial : MonoBehaviour
 	/// </summary>
 	void onNextPressed ()
 	{
+		powerUpgradePanel_Two.SetActive (false);
 		enableCollider (next, false);
 		nextArrow.SetActive (false);
 		enableCollider (power_airstrike, true);

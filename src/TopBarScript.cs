@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The store's top bar: buttons to the in-app screen, the energy screen, the player level and the
-/// XP bar. Other scripts raise the static flags; the bar acts on them in Update.
+/// XP bar, drawn whenever the bar is shown. Other scripts raise the static flags; the bar acts on
+/// them in Update.
 /// </summary>
 public class TopBarScript : MonoBehaviour {
 
@@ -17,6 +18,11 @@ public class TopBarScript : MonoBehaviour {
 	/// Scaled on x from 0 to 1 with the XP gained toward the next level.
 	/// </summary>
 	public GameObject xpBar;
+
+	void OnEnable()
+	{
+		updateLevelBar();
+	}
 
 	void Update()
 	{
@@ -58,5 +64,15 @@ public class TopBarScript : MonoBehaviour {
 	public void ShowEnergyScreen()
 	{
 		energyPanel.SetActive(true);
+	}
+
+	public void OnEnergyClosePressed()
+	{
+		energyPanel.SetActive(false);
+	}
+
+	public void OnLevelUpClosePressed()
+	{
+		levelUpPanel.SetActive(false);
 	}
 }

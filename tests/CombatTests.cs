@@ -162,6 +162,9 @@ public class CombatTests : GameTest
 	[Fact]
 	public void AirstrikeAndMinesDamageEnemiesForTheirPowerAndRefillsCostACoinUnlessFull()
 	{
+		// Bought capacity: 130 health, 120 power.
+		PreferenceManager.UpdatePlayerHealth(30);
+		PreferenceManager.UpdatePlayerPower(20);
 		StartRound();
 		Do("tap BtnPowerRefill", "tap BtnHealthRefill");
 		Assert.Equal(10, PreferenceManager.getPlayerCoins());
@@ -170,19 +173,23 @@ public class CombatTests : GameTest
 		Do("tap BtnAirstrike");
 		Assert.True(Shown(Constants.N_A_EXPLOSION));
 		Assert.Equal(1 - (Constants.AIR_STRIKE_BASE_DAMAGE + 1 * 5) / 100f, Bar(target), 3);
-		Assert.Equal(0.67f, Bar("PowerBar"), 3);
+		Assert.Equal((120 - 33) / 120f, Bar("PowerBar"), 3);
 		Do("wait 3");
 		Assert.False(Shown(Constants.N_A_EXPLOSION));
 
 		Do("tap BtnMines");
 		PowerMineScript mines = Get<PowerMineScript>("HUD");
 		Assert.Equal(mines.rows * mines.cols, Active<MineItemScript>().Count);
-		Assert.Equal(0.34f, Bar("PowerBar"), 3);
+		Assert.Equal((120 - 66) / 120f, Bar("PowerBar"), 3);
 		// It walks over one mine of each row.
 		EnemySoldierScript walker = Soldier(12, 100, 3);
 		Do("wait 4");
 		Assert.Equal(1 - 2 * STATCONSTANTS.MINES_LV1_DAMAGE / 100f, Bar(walker), 3);
 		Assert.Equal(mines.rows * mines.cols - 2, Active<MineItemScript>().Count);
+		// A second paid tap lays a new set beside the mines still down.
+		Do("tap BtnMines");
+		Assert.Equal((120 - 99) / 120f, Bar("PowerBar"), 3);
+		Assert.Equal(2 * mines.rows * mines.cols - 2, Active<MineItemScript>().Count);
 
 		Do("tap BtnPowerRefill");
 		Assert.Equal(1f, Bar("PowerBar"));

@@ -32,7 +32,11 @@ public class FirstRoundTests : GameTest
 		Do("tap BtnPowerRefill");
 		Assert.False(Shown("RefillHint"));
 		Assert.Equal(15, LMC.g_enemyUnitsRemaining);
+		Assert.Equal("Remaining:15", Text("txtEnemyCount"));
 		Assert.Equal(9, PreferenceManager.getPlayerCoins());
+		// A second refill sends nobody more, so the round can end.
+		Do("wait 3.5", "tap BtnAirstrike", "tap BtnPowerRefill");
+		Assert.False(Shown("RefillHint"));
 		Assert.False(PreferenceManager.getGameTutorialShowin());
 
 		Do("drag 0 1", "hold 40", "lift", "wait 3");

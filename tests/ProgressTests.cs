@@ -62,6 +62,7 @@ public class ProgressTests : GameTest
 		Assert.True(Shown("Store"));
 
 		LoseARound();
+		Assert.True(Logged("Level2:Failure"));
 		Assert.True(Shown("RateUs"));
 		Assert.True(Shown("BtnRetry"));
 		Assert.False(Shown("BtnNext"));
@@ -86,6 +87,7 @@ public class ProgressTests : GameTest
 		Assert.True(PreferenceManager.getIsGunUnLocked(2));
 		Assert.Equal(2, PreferenceManager.getSelectedGun());
 		Assert.Equal(37, PreferenceManager.getAirGunRate2());
+		Assert.Equal("39", Store().Next.text);
 		Assert.Equal(19, PreferenceManager.getPlayerCoins());
 		Assert.Equal(700, PreferenceManager.getPlayerCash());
 		Do("tap Gun1");
@@ -118,6 +120,7 @@ public class ProgressTests : GameTest
 		Assert.Equal(110, PreferenceManager.getPlayeHealth());
 		Do("tap BtnCloseInApp", "tap BtnStorePrev");
 		Assert.Equal("SELECT GUNS", Store().Title.text);
+		Assert.True(Shown("BtnPlay2"));
 		Store().OnPrevious();
 		Do("tap BtnStoreNext");
 		Assert.Equal("UPGRADE PLAYER", Store().Title.text);
@@ -132,6 +135,8 @@ public class ProgressTests : GameTest
 		LaunchReturning();
 		Do("tap BtnPlay2");
 		Assert.True(Shown("EnergyPanel"));
+		Do("tap BtnCloseEnergy");
+		Assert.False(Shown("EnergyPanel"));
 		Assert.True(Shown("Store"));
 		// The store opened from gameplay hides Back; its handler leads to the menu.
 		Store().OnBack();
@@ -153,6 +158,7 @@ public class ProgressTests : GameTest
 		Assert.Equal(21, PreferenceManager.getAirGunRate1());
 		Assert.True(Shown("PowerUpgradePanel"));
 		Do("tap BtnPowerContinue", "tap BtnStoreNext", "tap BtnStoreNext", "tap BtnShieldUpg", "tap BtnPlay");
+		Assert.False(Shown("PowerUpgradePanelTwo"));
 		Assert.Equal("UPGRADE SPECIALS", Store().Title.text);
 		Assert.True(Shown("Store"));
 		Assert.False(Shown("txtTitle"));
@@ -196,8 +202,10 @@ public class ProgressTests : GameTest
 		Assert.Equal(35, PreferenceManager.getPlayerCoins());
 		Assert.Equal("35", Text("coinCurrency"));
 
-		Do("tap BtnCloseInApp", "tap BtnBuyCash");
+		// Ten coins spent on power capacity show when the screen opens again.
+		Do("tap BtnCloseInApp", "tap BtnStoreNext", "tap BtnPower", "tap BtnUpdate", "tap BtnBuyCash");
 		Assert.True(Shown("CashPanel"));
+		Assert.Equal("25", Text("coinCurrency"));
 		Do("tap BtnCash1");
 		Assert.Equal(0, PreferenceManager.getPlayerCash());
 		GoogleIAB.MarkPaidForTest(InAppHandler.InAppID_Cash1);
@@ -232,6 +240,13 @@ public class ProgressTests : GameTest
 		// Level 1 runs from 100 to 400 XP.
 		Assert.Equal((xp - 100) / 300f, Get<TopBarScript>("TopBar").xpBar.transform.localScale.x, 3);
 		Assert.Equal(xp, Social.Scores[AchievementsList.Leaderboard_Best_Soldiers]);
+		Do("tap BtnCloseLevelUp");
+		Assert.False(Shown("LevelUpPanel"));
+
+		// A store opened after a scene load shows the saved level.
+		Engine.Reset();
+		LaunchReturning(2);
+		Assert.Equal("1", Text("txtPlayerLevel"));
 	}
 
 	[Fact]
