@@ -193,10 +193,11 @@ public class HudScript : MonoBehaviour {
 	public void OnHealthBtnPressed(){
 
 		// Costs 1 coin and fills health to the bought capacity. A player already full is not charged.
-		if(PreferenceManager.getPlayerCoins()>=1 && player.getHealth()<PreferenceManager.getPlayeHealth()){
+		int capacity=PreferenceManager.getPlayeHealth();
+		if(PreferenceManager.getPlayerCoins()>=1 && player.getHealth()<capacity){
 			PreferenceManager.decrementPlayerCoins(1);
-			player.setHealth(PreferenceManager.getPlayeHealth());
-			updateHealthBar(PreferenceManager.getPlayeHealth());
+			player.setHealth(capacity);
+			updateHealthBar(capacity);
 			UpdateCoin();
 			Methods.playSound(plusBtnSound);
 
@@ -211,9 +212,10 @@ public class HudScript : MonoBehaviour {
 	/// </summary>
 	public void OnPowerUpBtnPressed(){
 
-		if(PreferenceManager.getPlayerCoins()>=1 && currentPower<PreferenceManager.getPlayePower()){
+		int capacity=PreferenceManager.getPlayePower();
+		if(PreferenceManager.getPlayerCoins()>=1 && currentPower<capacity){
 			// The refill fills power to the bought capacity and charges 1 coin only when power is below it.
-			currentPower=PreferenceManager.getPlayePower();
+			currentPower=capacity;
 			PreferenceManager.decrementPlayerCoins(1);
 			updatePowerBar();
 			UpdateCoin();
