@@ -50,6 +50,7 @@ public class EnemyScript : MonoBehaviour
 	public GameObject fireComponent;
 
 	public GameObject Head;
+	public bool isHeadShot;
 
     public float recycleDelay;
 
@@ -316,7 +317,8 @@ public class EnemyScript : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so every index is valid. deathSounds
 		// must not be empty.
 		Methods.playSound(deathSounds[Random.Range(0, deathSounds.Length)]);
-        PlayServicesManager.UnlockAchievement(AchievementsList.Head_Shot);
+        if (isHeadShot)
+            PlayServicesManager.UnlockAchievement(AchievementsList.Head_Shot);
     } 
 	
 	IEnumerator startFire()

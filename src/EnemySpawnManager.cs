@@ -177,10 +177,9 @@ public class EnemySpawnManager : MonoBehaviour
                 break;
 
             case 3:
-                enemyCommando = commandoPrefab.Spawn(getFixedSpawnPoint());
-                enemyCommando.onSpawn(levelManagerScript.getEnemyHealth(4),7f);
-               enemyCommando.OnCommandoSpawn();
-                enemyList.Add(enemyCommando);
+                EnemyCopterScript enemyCopter = helicopterPrefab.Spawn(getFixedCopterSpawnPoint());
+                enemyCopter.onCopterSpawn(levelManagerScript.getEnemyHealth(3),7f);
+                enemyList.Add(enemyCopter);
                 break;
 
             case -1:

@@ -50,7 +50,7 @@ public class FuelPushServiceHandler : MonoBehaviour
 		{
 			using (var activity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity"))
 			{
-				AndroidJavaClass fuelPushMBActivity =   new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				using (AndroidJavaClass fuelPushMBActivity =   new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
 				fuelPushMBActivity.CallStatic ("appExit", timeToNotify,TimeToRemind , "com.norrelia.monster.spidershooting3d", "You evergy has been refilled.","Come back. Save us from Spiders.");
 				
 				
@@ -64,7 +64,7 @@ public class FuelPushServiceHandler : MonoBehaviour
 		{
 			using (var activity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity"))
 			{
-				AndroidJavaClass fuelPushMBActivity =   new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				using (AndroidJavaClass fuelPushMBActivity =   new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
 				fuelPushMBActivity.CallStatic ("StopService");
 				
 			}

@@ -209,22 +209,22 @@ public class LevelManager
                     lId = ENEMY_T1;
                     mEnemyUnitsT1--;
                 }
-                else if ((lRandom > mEnemyRangeT1) && (lRandom < mEnemyRangeT2))
+                else if ((lRandom >= mEnemyRangeT1) && (lRandom < mEnemyRangeT2))
                 {
                     lId = ENEMY_T2;
                     mEnemyUnitsT2--;
                 }
-                else if ((lRandom > mEnemyRangeT2) && (lRandom < mEnemyRangeT3))
+                else if ((lRandom >= mEnemyRangeT2) && (lRandom < mEnemyRangeT3))
                 {
                     lId = ENEMY_T3;
                     mEnemyUnitsT3--;
                 }
-                else if ((lRandom > mEnemyRangeT3) && (lRandom < mEnemyRangeT4))
+                else if ((lRandom >= mEnemyRangeT3) && (lRandom < mEnemyRangeT4))
                 {
                     lId = ENEMY_T4;
                     mEnemyUnitsT4--;
                 }
-                else if ((lRandom > mEnemyRangeT4) && (lRandom < mEnemySquadRange))
+                else if ((lRandom >= mEnemyRangeT4) && (lRandom < mEnemySquadRange))
                 {
                     lId = -1;
                     mTotalSquads--;

@@ -235,7 +235,9 @@ public class MouseLook : MonoBehaviour {
 				if(hit.collider.gameObject.name.Equals("Head")){
                     hud.ShowHeadShot();
 					EnemyScript em = hit.transform.GetComponent<EnemyScript>();
+					em.isHeadShot = true;
 					em.setDamage(30);
+					em.isHeadShot = false;
 					animateBloodSplat(hit.point);
 				}
 				if(hit.transform.tag.Equals("enemy")){
@@ -273,9 +275,9 @@ public class MouseLook : MonoBehaviour {
 		if (SwitchMuzzle) {			
 			MuzzleFlashRight.SetActive(false);
 			if(isTouchOver){
-				MuzzleFlashLeft.transform.localScale = Vector3.zero;
+				MuzzleFlashRight.transform.localScale = Vector3.zero;
 			}else{
-				MuzzleFlashLeft.transform.localScale = MuzzleScale; 
+				MuzzleFlashRight.transform.localScale = MuzzleScale; 
 			}
 		} else {			
 			MuzzleFlashLeft.SetActive(false);

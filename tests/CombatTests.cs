@@ -72,6 +72,14 @@ public class CombatTests : GameTest
 		Assert.Equal(18, Constants.kill_count_soldier);
 		Assert.Equal("COMPLETED", Text("Title"));
 		Assert.Equal(3, PreferenceManager.getLevelNumber());
+
+		// From level 11 the draw also picks copters, which come from the copter spawn points.
+		Engine.Reset();
+		StartRound(11);
+		Assert.True(Until(() => Active<EnemyCopterScript>().Count > 0, 10));
+		EnemyCopterScript copter = Active<EnemyCopterScript>()[0];
+		Assert.Equal(new Vector3(0, 10, 40), copter.transform.position);
+		Assert.Empty(Active<EnemyCommandoScript>());
 	}
 
 	[Fact]
